@@ -1,0 +1,16 @@
+namespace tankTest.State
+{
+    /// <summary>
+    /// Text and its screen position.
+    /// </summary>
+    class TextNode
+    {		
+		//文本变量
+		private string showtext;
+		//文本坐标
+		private Microsoft.Xna.Framework.Vector2 Positon;
+
+        public string Showtext { get => showtext; set => showtext = value; }
+        public Microsoft.Xna.Framework.Vector2 Positon1 { get => Positon; set => Positon = value; }
+    }
+}
