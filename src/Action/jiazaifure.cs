@@ -30,7 +30,7 @@ namespace tankTest.Action
             // does not get duplicate keys.
             if (pdxinxi.Count<2)//避免出现重复项
             {
-                XDocument doc = XDocument.Load(@"/TankTest;component/xml/paodanyuansumiaoshu.xml");
+                XDocument doc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/paodanyuansumiaoshu.xml"));
                 IEnumerable<string> aa = from c in doc.Elements().Elements() select (c.Value);
                 foreach (string a in aa)
                 {

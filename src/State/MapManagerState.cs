@@ -482,7 +482,7 @@ namespace tankTest.State
             }
             Map map = new Map();
 
-            XDocument xdoc = XDocument.Load("/TankTest;component/xml/" + mapName + ".xml");
+            XDocument xdoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/" + mapName + ".xml"));
             IEnumerable<string> sel = from nodes in xdoc.Elements().Elements() select nodes.Value;
             int i = 0;
             foreach (string xString in sel)
@@ -529,7 +529,7 @@ namespace tankTest.State
         /// </summary>
         public static void Loadyuansu()
         {
-            XDocument xdoc = XDocument.Load("/TankTest;component/xml/dituyuansumiaoshu.xml");
+            XDocument xdoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/dituyuansumiaoshu.xml"));
             IEnumerable<string> sel = from nodes in xdoc.Elements().Elements() select nodes.Value;
 
             foreach (string a in sel)

@@ -70,8 +70,8 @@ namespace tankTest.User
                     {
                         // With no save yet, defaults are read from the files packaged with the
                         // app.
-                        xml = XDocument.Load("/TankTest;component/xml/用户信息/用户信息.xml");
-                        xmldk = XDocument.Load("/TankTest;component/xml/用户信息/当前所拥有的坦克.xml");
+                        xml = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/用户信息/用户信息.xml"));
+                        xmldk = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/用户信息/当前所拥有的坦克.xml"));
                     }
                     jzyh(xml, xmldk);
                 }

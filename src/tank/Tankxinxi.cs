@@ -38,7 +38,7 @@ namespace tankTest.tank
             if (!biaoji)
             {
 
-                XDocument tankDoc = XDocument.Load("/TankTest;component/xml/坦克信息/dftkxx.xml");
+                XDocument tankDoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/坦克信息/dftkxx.xml"));
               
                 //通过xml获取所有字节点的数据
                 IEnumerable<string> tankEl = from tankE in tankDoc.Root.Elements()
@@ -82,7 +82,7 @@ namespace tankTest.tank
             if (Jtankxinxi.Count < 1)
             {
 
-                XDocument tankDoc = XDocument.Load("/TankTest;component/xml/坦克信息/jftkxx.xml");
+                XDocument tankDoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/坦克信息/jftkxx.xml"));
 
                 //通过xml获取所有字节点的数据
                 IEnumerable<string> tankEl = from tankE in tankDoc.Root.Elements()
@@ -161,7 +161,7 @@ namespace tankTest.tank
             // holds one name list per map level.
             for (int j = 1; j <= 3; j++)
             {
-                XDocument tankDoc = XDocument.Load("/TankTest;component/xml/" + MapManagerState.fubenming + "/" + j + "tank.xml");
+                XDocument tankDoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/" + MapManagerState.fubenming + "/" + j + "tank.xml"));
 
                 //通过xml获取所有字节点的数据
                 IEnumerable<string> tankEl = from tankE in tankDoc.Root.Elements()
@@ -187,7 +187,7 @@ namespace tankTest.tank
         public static void fbjz()
         {
 
-            XDocument tankDoc = XDocument.Load("/TankTest;component/xml/" + MapManagerState.fubenming + "/bdtsydftkxx.xml");
+            XDocument tankDoc = XDocument.Load(Microsoft.Xna.Framework.TitleContainer.OpenStream("xml/" + MapManagerState.fubenming + "/bdtsydftkxx.xml"));
 
             //通过xml获取所有字节点的数据
             IEnumerable<string> tankEl = from tankE in tankDoc.Root.Elements()
