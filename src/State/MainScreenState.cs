@@ -123,11 +123,11 @@ namespace tankTest.State
                 startLastTime = 0;
             }
             RFtime += GameMain.Gametime;
-            // Steps once the shared timer passes 150; each index wraps after 2, so only frames 0
-            // to 2 of the river list are ever shown.
+            // Steps once the shared timer passes 150; the river runs through its four frames and
+            // the fountain through its three.
             if(RFtime>150)
             {
-                if (riverNum < 2)
+                if (riverNum < 3)
                 {
                     riverNum++;
                 }

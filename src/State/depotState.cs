@@ -90,7 +90,7 @@ namespace tankTest.State
         public void OnLoad()
         {
             // This assigns a fresh, unloaded depotState to GameMain.nowstate, not this instance.
-            GameMain.statenum = "depot";
+            GameMain.statenum = "";
             GameMain.nowstate = new depotState();
             dangqianTank = GameMain.content.Load<Texture2D>("Nodes\\shop\\dangqian");
             yzb = GameMain.content.Load<Texture2D>("jidi\\yizhuangbei");

@@ -68,9 +68,8 @@ namespace tankTest.State
             if (whetherRan)
             {
                 Random r = new Random();
-                // Values 9 to 12 fall through every case, so the label stands still until it is
-                // picked again; with no move it touches no edge, so it stays still from then on.
-                num = r.Next(1, 13);
+                // One of the eight directions below, 1 to 8.
+                num = r.Next(1, 9);
                 whetherRan = false;
             }
             switch (num)

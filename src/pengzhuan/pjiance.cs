@@ -235,9 +235,9 @@ namespace tankTest.pengzhuan
                 {
                     MapManagerState.baozha.Play();
                 }
-                // A wall whose life reaches 0 or below becomes an empty tile. Its dmapEs entry is
-                // left in place.
-                if (map.dmapEs[mapIndexY.ToString() + mapIndexX.ToString()].lifeValue <= 0)
+                // A wall whose life reaches 0 or below becomes an empty tile, unless it is
+                // invincible. Its dmapEs entry is left in place.
+                if (map.dmapEs[mapIndexY.ToString() + mapIndexX.ToString()].lifeValue <= 0 && map.dmapEs[mapIndexY.ToString() + mapIndexX.ToString()].hurtType != tankTest.map.HurtType.Invincible)
                 {
                     // Clearing the tile is what makes the wall passable in jiance.
                     map.map[mapIndexY, mapIndexX] = 0;
