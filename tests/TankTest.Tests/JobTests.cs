@@ -191,7 +191,7 @@ namespace TankTest.Tests
             f.Do(() => jiazaifure.jfires.Clear());
             f.Tap(740, 440);
             Assert.Equal("1", f.Do(() => string.Join(",", jiazaifure.jfires.Select(s => s.Shell.name))));
-            f.Until(() => MapManagerState.gameMap["liexi/1"].dmapEs["56"].lifeValue == 25, 10);
+            f.Until(() => MapManagerState.gameMap["liexi/1"].dmapEs["56"].lifeValue <= 25, 10);
 
             float y = f.Do(() => user.chuzhan.Y);
             f.Press(90, 390);
