@@ -35,6 +35,12 @@ namespace TankTest.Tests
             });
         }
 
+        /// <summary>The coins and the owned tanks.</summary>
+        string Purse()
+        {
+            return f.Do(() => user.jinbi + "," + string.Join("+", user.ytanke.Select(t => t.tankName)));
+        }
+
         [Fact]
         public void Job01_StartReadsTheFirstProfileAndSavesIt()
         {
@@ -127,13 +133,13 @@ namespace TankTest.Tests
             f.Tap(600, 45);
             Assert.Equal(1, GameFixture.Get(shop, "nowTankNum"));
             f.Tap(590, 430);
-            Assert.Equal("200,T1+T2", f.Do(() => user.jinbi + "," + string.Join("+", user.ytanke.Select(t => t.tankName))));
+            Assert.Equal("200,T1+T2", Purse());
             Assert.True((bool)GameFixture.Get(shop, "cg"));
             for (int i = 0; i < 4; i++)
                 f.Tap(600, 45);
             Assert.Equal(4, GameFixture.Get(shop, "nowTankNum"));
             f.Tap(590, 430);
-            Assert.Equal("200,T1+T2", f.Do(() => user.jinbi + "," + string.Join("+", user.ytanke.Select(t => t.tankName))));
+            Assert.Equal("200,T1+T2", Purse());
             Assert.True((bool)GameFixture.Get(shop, "jib"));
             f.Tap(170, 430);
             f.WaitFor<MainScreenState>();
@@ -154,9 +160,10 @@ namespace TankTest.Tests
             f.Tap(540, 385);
             Assert.Equal("T2", f.Do(() => user.chuzhan.tankName));
             f.Tap(640, 35);
-            Assert.Equal("150,T1,T1", f.Do(() => user.jinbi + "," + string.Join("+", user.ytanke.Select(t => t.tankName)) + "," + user.chuzhan.tankName));
+            Assert.Equal("150,T1", Purse());
+            Assert.Equal("T1", f.Do(() => user.chuzhan.tankName));
             f.Tap(640, 35);
-            Assert.Equal("150,T1", f.Do(() => user.jinbi + "," + string.Join("+", user.ytanke.Select(t => t.tankName))));
+            Assert.Equal("150,T1", Purse());
             Assert.True((bool)GameFixture.Get(depot, "lyylt"));
             f.Tap(140, 385);
             f.WaitFor<MainScreenState>();
