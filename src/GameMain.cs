@@ -49,6 +49,8 @@ namespace tankTest
 
         //暂停键是否按下
         public static bool showPause = false;
+        //上一帧返回键是否按下
+        bool fanhuijian = false;
         public GameMain()
         {
 
@@ -108,8 +110,10 @@ namespace tankTest
 
 
             // Back acts by the value of statenum: "menu" asks before quitting, "PAUSE" toggles the
-            // pause menu, "" goes back to the main screen.
-            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed)
+            // pause menu, "" goes back to the main screen. It acts once per press, on the frame the
+            // key goes down, however long it is held.
+            bool back = GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed;
+            if (back && !fanhuijian)
             {
                 if (statenum == "menu")
                 {
@@ -117,8 +121,8 @@ namespace tankTest
                     List<string> actions = new List<string>();
                     actions.Add("确定");
                     actions.Add("取消");
-                    // Guide.BeginShowMessageBox throws if the Guide is already showing, and Back
-                    // stays pressed over several frames.
+                    // Guide.BeginShowMessageBox throws if the Guide is already showing, as it is
+                    // when Back is pressed again before the box is closed.
                     if (!Guide.IsVisible)
                     {
                     
@@ -144,6 +148,7 @@ namespace tankTest
                }
 
             }
+            fanhuijian = back;
 
 
             // Set from the message box callback, so the exit happens on the next Update after the

@@ -148,21 +148,21 @@ namespace tankTest.State
             }
             s = beijing1.CreateInstance();
         }
+        static Random r = new Random();
         /// <summary>
-        /// Every read returns a new random value from 1 to 9, because the upper bound of
-        /// Random.Next is exclusive.
+        /// Every read returns the next random value from 1 to 9 of one shared generator, because
+        /// the upper bound of Random.Next is exclusive. Assigning a value seeds the generator anew.
         /// </summary>
         public static int suji
         {
             get
             {
-                Random r = new Random();
                 int num = r.Next(1, 10);
                 return num;
             }
             set
             {
-                suji = value;
+                r = new Random(value);
             }
         }
         public void yinxjazai()
@@ -334,6 +334,7 @@ namespace tankTest.State
                     if (!explosions[i].Update(GameMain.Gametime))
                     {
                         explosions.RemoveAt(i);
+                        i--;
                     }
                 }
             }

@@ -148,7 +148,7 @@ namespace tankTest.State
                                     break;
 
                                 case TankMode.Fire:
-                                    showTank.RunBegin = 84;
+                                    showTank.RunBegin = 89;
                                     showTank.RunEnd = 100;
 
                                     break;

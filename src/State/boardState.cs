@@ -145,6 +145,7 @@ namespace tankTest.State
                         silverB = true;
                         pitch = false;
                         fanpai();
+                        break;
                     }
 
                     else if (metalRect.Contains(new Point((int)location.Position.X, (int)location.Position.Y)))
@@ -152,12 +153,14 @@ namespace tankTest.State
                         metalB = true;
                         pitch = false;
                         fanpai();
+                        break;
                     }
                     else if (luckRect.Contains(new Point((int)location.Position.X, (int)location.Position.Y)))
                     {
                         luckB = true;
                         pitch = false;
                         fanpai();
+                        break;
                     }
                 }
             }
@@ -316,11 +319,12 @@ namespace tankTest.State
             }
             else if (RandKey == 3)
             {
-                // Below 50, a tank is granted only if suijishu is also under the list count. Its
-                // index is dengji / 5, so levels 0-4 give tank 0, 5-9 give tank 1, and so on.
+                // Below 50, a tank is granted only if suijishu is also under the list count and
+                // the list holds a tank at index dengji / 5, so levels 0-4 give tank 0, 5-9 give
+                // tank 1, and so on.
                 if (suijishu < 50)
                 {
-                    if (suijishu < Tankxinxi.jtankxinxi().Count)
+                    if (suijishu < Tankxinxi.jtankxinxi().Count && User.user.dengji / 5 < Tankxinxi.jtankxinxi().Count)
                     {
                         User.user.ytanke.Add(Tankxinxi.jtankxinxi()[User.user.dengji / 5]);
                         stank = Tankxinxi.jtankxinxi()[User.user.dengji / 5];

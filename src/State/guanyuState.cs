@@ -49,7 +49,7 @@ namespace tankTest.State
                              // next Moved event adds only its new delta.
                              clickposition.Y = clickposition.Y + (t.Position.Y - clickposition.Y);
                          }
-                         else if (position.Y < -520 && (t.Position.Y - clickposition.Y) > 0)
+                         else if (position.Y <= -520 && (t.Position.Y - clickposition.Y) > 0)
                          {
                              position.Y = position.Y + (t.Position.Y - clickposition.Y);
                              clickposition.Y = clickposition.Y + (t.Position.Y - clickposition.Y);

@@ -25,6 +25,11 @@ namespace tankTest.tank
             {
                 //判断死亡
                 siwang(kt);
+                // A dead tank neither fires nor turns; qdsw removes it next frame.
+                if (kt.hp <= 0)
+                {
+                    continue;
+                }
                 //判断发炮
                 fpd(kt);
                 //判断是否转值

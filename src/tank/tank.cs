@@ -295,8 +295,7 @@ namespace tankTest.tank
             switch (dr)
             {
                 case Direction.Up:
-                    // For Up, the position comes from User.user.chuzhan instead of this tank.
-                    fire = new Fire(jiazaifure.pdxinxi["41"].Clone(), new Vector2(User.user.chuzhan.X + (int)(User.user.chuzhan.ShowTexture.Width * 0.7 / 2), User.user.chuzhan.Y),  State.Direction.Up, jiazaifure.pdxinxi["41"].Aggressivity + User.dqzdsx.gongji, 1.55f); ;
+                    fire = new Fire(jiazaifure.pdxinxi["41"].Clone(), new Vector2(X + (int)(ShowTexture.Width * 0.7 / 2), Y),  State.Direction.Up, jiazaifure.pdxinxi["41"].Aggressivity + User.dqzdsx.gongji, 1.55f); ;
                     break;
                 case Direction.Down:
                     fire = new Fire(jiazaifure.pdxinxi["41"].Clone(), new Vector2(X + (int)(ShowTexture.Width * 0.7 / 2), Y + (int)(ShowTexture.Height * 0.7)), State.Direction.Down, gj, 4.65f); ;

@@ -135,6 +135,16 @@ namespace TankTest.Tests
         public void Move(int x, int y) { Do(() => PhoneStandIn.Touch(TouchLocationState.Moved, new Vector2(x, y))); }
         public void Release(int x, int y) { Do(() => PhoneStandIn.Touch(TouchLocationState.Released, new Vector2(x, y))); }
 
+        /// <summary>Holds the Back key down over several frames, as a slow finger does.</summary>
+        public void HoldBack(int frames)
+        {
+            int left = frames;
+            Action hold = null;
+            hold = () => { PhoneStandIn.Back(); if (--left > 0) work.Enqueue(hold); };
+            work.Enqueue(hold);
+            Frames(frames + 3);
+        }
+
         public void Tap(int x, int y)
         {
             Press(x, y);

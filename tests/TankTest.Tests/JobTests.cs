@@ -119,6 +119,16 @@ namespace TankTest.Tests
             f.Frames(2);
             Assert.Equal(98, Y());
             f.Release(400, 400);
+
+            // Two drags that land exactly on the top of the range; a drag back still moves it.
+            foreach (int[] drag in new[] { new[] { 460, 0 }, new[] { 400, 242 }, new[] { 300, 358 } })
+            {
+                f.Press(400, drag[0]);
+                f.Move(400, drag[1]);
+                f.Release(400, drag[1]);
+                f.Frames(2);
+            }
+            Assert.Equal(-462, Y());
         }
 
         [Fact]
@@ -192,6 +202,14 @@ namespace TankTest.Tests
             Owned(0);
             f.Do(() => user.dengji = 1);
             f.Go(new MapManagerState("liexi"));
+            // A tank of 101 frames firing down starts at frame 89, after its run frames 69-88.
+            Assert.Equal(89, f.Do(() =>
+            {
+                Tank big = new Tank { dr = Direction.Down, Tankmode = TankMode.Fire };
+                big.tu.AddRange(new Texture2D[101]);
+                RunAndFire.RunFire(Direction.Down, big, 0);
+                return big.RunBegin;
+            }));
             Assert.Equal("liexi/1,liexi/2,liexi/3|liexi/1|4", f.Do(() => string.Join(",", MapManagerState.gameMap.Keys) + "|" + MapManagerState.dangqian + "|" + Tankxinxi.zhandoutank.Count));
 
             // Facing up from the start cell, the shell flies up the open column to the brick at row 5.
@@ -305,6 +323,10 @@ namespace TankTest.Tests
             Assert.True(GameMain.showPause);
             f.Do(() => PhoneStandIn.Back());
             f.Frames(2);
+            Assert.False(GameMain.showPause);
+            f.HoldBack(2);
+            Assert.True(GameMain.showPause);
+            f.HoldBack(2);
             Assert.False(GameMain.showPause);
 
             f.Go(new SellCenterState());

@@ -141,6 +141,8 @@ namespace TankTest.Tests
                 Assert.Equal("0,0,T2", Flip(3, 2));
                 Assert.Equal("0,0,-", Flip(3, 6));
                 Assert.Equal("0,0,T2", Flip(3, 50));
+                user.dengji = 25;
+                Assert.Equal("0,0,-", Flip(3, 2));
             });
         }
 
