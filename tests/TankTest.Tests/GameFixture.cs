@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using tankTest;
 using tankTest.State;
@@ -135,14 +136,37 @@ namespace TankTest.Tests
         public void Move(int x, int y) { Do(() => PhoneStandIn.Touch(TouchLocationState.Moved, new Vector2(x, y))); }
         public void Release(int x, int y) { Do(() => PhoneStandIn.Touch(TouchLocationState.Released, new Vector2(x, y))); }
 
-        /// <summary>Holds the Back key down over several frames, as a slow finger does.</summary>
-        public void HoldBack(int frames)
+        /// <summary>
+        /// Holds the Back key down until the game has read it on the given number of frames, then
+        /// lets go and waits until the game reads it up again. Several frames can run between two
+        /// reads of the key, so this counts the reads, not the frames. Returns how often the pause
+        /// flag changed meanwhile.
+        /// </summary>
+        public int HoldBack(int frames)
         {
-            int left = frames;
+            int seen = 0, changes = 0;
+            bool pause = false, first = true;
+            ManualResetEventSlim done = new ManualResetEventSlim();
             Action hold = null;
-            hold = () => { PhoneStandIn.Back(); if (--left > 0) work.Enqueue(hold); };
+            hold = () =>
+            {
+                bool down = GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed;
+                if (!first && GameMain.showPause != pause)
+                    changes++;
+                pause = GameMain.showPause;
+                first = false;
+                if (down)
+                    seen++;
+                if (seen < frames)
+                    PhoneStandIn.Back();
+                if (seen < frames || down)
+                    work.Enqueue(hold);
+                else
+                    done.Set();
+            };
             work.Enqueue(hold);
-            Frames(frames + 3);
+            Assert.True(done.Wait(60000), "the game stopped");
+            return changes;
         }
 
         public void Tap(int x, int y)

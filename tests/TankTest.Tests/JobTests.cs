@@ -302,7 +302,7 @@ namespace TankTest.Tests
         {
             f.Go(new MainScreenState());
             f.QuitAsked = false;
-            f.Do(() => PhoneStandIn.Back());
+            f.HoldBack(1);
             // The message box is a window of its own, shown from a process SDL forks: once it is
             // up, press its first button, 确定.
             f.Until(() => Guide.IsVisible, 10);
@@ -318,19 +318,14 @@ namespace TankTest.Tests
 
             Owned(0);
             f.Go(new MapManagerState("liexi"));
-            f.Do(() => PhoneStandIn.Back());
-            f.Frames(2);
+            Assert.Equal(1, f.HoldBack(1));
             Assert.True(GameMain.showPause);
-            f.Do(() => PhoneStandIn.Back());
-            f.Frames(2);
-            Assert.False(GameMain.showPause);
-            f.HoldBack(2);
-            Assert.True(GameMain.showPause);
-            f.HoldBack(2);
+            // Held over several frames, Back still toggles the pause screen once.
+            Assert.Equal(1, f.HoldBack(3));
             Assert.False(GameMain.showPause);
 
             f.Go(new SellCenterState());
-            f.Do(() => PhoneStandIn.Back());
+            f.HoldBack(1);
             f.WaitFor<MainScreenState>();
         }
 
