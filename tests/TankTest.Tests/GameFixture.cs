@@ -137,10 +137,10 @@ namespace TankTest.Tests
         public void Release(int x, int y) { Do(() => PhoneStandIn.Touch(TouchLocationState.Released, new Vector2(x, y))); }
 
         /// <summary>
-        /// Holds the Back key down until the game has read it on the given number of frames, then
-        /// lets go and waits until the game reads it up again. Several frames can run between two
-        /// reads of the key, so this counts the reads, not the frames. Returns how often the pause
-        /// flag changed meanwhile.
+        /// Holds the Back key down until the game has read it down on the given number of frames,
+        /// then lets go and waits until the game reads it up again. The key's state is taken once
+        /// for a run of frames, so this counts the frames that read it, not the frames that ran.
+        /// Returns how often the pause flag changed meanwhile.
         /// </summary>
         public int HoldBack(int frames)
         {

@@ -120,7 +120,7 @@ namespace TankTest.Tests
             Assert.Equal(98, Y());
             f.Release(400, 400);
 
-            // Two drags that land exactly on the top of the range; a drag back still moves it.
+            // Two drags land exactly on -520, the end of the range; a drag back from there still moves it.
             foreach (int[] drag in new[] { new[] { 460, 0 }, new[] { 400, 242 }, new[] { 300, 358 } })
             {
                 f.Press(400, drag[0]);
