@@ -157,8 +157,7 @@ namespace tankTest.State
         {
             get
             {
-                int num = r.Next(1, 10);
-                return num;
+                return r.Next(1, 10);
             }
             set
             {

@@ -112,7 +112,7 @@ namespace tankTest.State
                     switch (n.whetherClick(t))
                     {
                         case Motion.Click:
-                            switch (((functionButtonNode)n).GetFunction())
+                            switch (n.GetFunction())
                             {
 
                                 case "UP":

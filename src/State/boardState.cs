@@ -263,8 +263,7 @@ namespace tankTest.State
         {
             if (RandKey == 1)
             {
-                int a = suijishu;
-                switch (a) {
+                switch (suijishu) {
                     case 1:
                     case 2:
                     case 3:
@@ -367,7 +366,7 @@ namespace tankTest.State
             {
                 GameMain.spriteBatch.Draw(jy,v,Color.White);
                 v.Y += 30;
-                GameMain.spriteBatch.DrawString(depotFont, "+"+suijishu.ToString(), new Vector2(v.X, v.Y), new Color(255, 255, 0), 0f, Vector2.Zero, 2.5f, SpriteEffects.None, 1);
+                GameMain.spriteBatch.DrawString(depotFont, "+"+suijishu.ToString(), v, new Color(255, 255, 0), 0f, Vector2.Zero, 2.5f, SpriteEffects.None, 1);
             }
         }
     }

@@ -94,7 +94,7 @@ namespace tankTest.State
                 else if (t.State==TouchLocationState.Moved)
                 {
                 // Within 50 pixels of the centre (90, 387), the knob follows the finger.
-                if (Vector2.Distance(new Vector2(t.Position.X,t.Position.Y),new Vector2(90f,387))<50)
+                if (Vector2.Distance(t.Position,new Vector2(90f,387))<50)
                 {
                     Position = new Vector2(t.Position.X + XYcha.X, t.Position.Y + XYcha.Y);
                 }
@@ -103,7 +103,7 @@ namespace tankTest.State
                     // Beyond that, the knob is held 60 pixels from the centre along the finger's
                     // direction. The +60 and +357 move the centre to the knob's top-left, which
                     // assumes a 60×60 texture.
-                    float c = 60 / Vector2.Distance(new Vector2(t.Position.X,t.Position.Y), new Vector2(90f, 387));
+                    float c = 60 / Vector2.Distance(t.Position, new Vector2(90f, 387));
                    float cx=(t.Position.X - 90f) * c +60;
                    float cy=(t.Position.Y - 387) * c +357;
                    Position = new Vector2( cx,cy);

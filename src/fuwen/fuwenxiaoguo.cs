@@ -12,7 +12,7 @@ namespace tankTest.fuwen
             if (p.PaperNow.PaperName == "1")
             {
                 // HP grows 20% of base per level above 1: base 100 at level 3 gives 140.
-                tankTest.User.dqzdsx.hp = (int)((double)tankTest.User.user.chuzhan.hp * 0.2 * (tankTest.User.user.dengji -1) + tankTest.User.user.chuzhan.hp); 
+                tankTest.User.dqzdsx.hp = (int)(tankTest.User.user.chuzhan.hp * 0.2 * (tankTest.User.user.dengji -1) + tankTest.User.user.chuzhan.hp); 
             }
             else if (p.PaperNow.PaperName == "2")
             {

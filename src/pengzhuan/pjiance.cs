@@ -26,22 +26,22 @@ namespace tankTest.pengzhuan
             // Despite the X1/Y1 names, these are the two columns the tank spans (left and right),
             // taken from X. They are used as column indexes for up and down moves. Example: X =
             // 200 gives (200-176+33.65)/48 = 1.2, which is column 1.
-            int map_tankIndexX1 = (int)((tank.X - 176 + 33.65) / (double)48); //通过上述计算获得坦克中心点能碰撞的地图索引的左上角点
-            int map_tankIndexY1 = (int)((tank.X - 176 + 33.65 + 16) / (double)48); //右下角点
+            int map_tankIndexX1 = (int)((tank.X - 176 + 33.65) / 48); //通过上述计算获得坦克中心点能碰撞的地图索引的左上角点
+            int map_tankIndexY1 = (int)((tank.X - 176 + 33.65 + 16) / 48); //右下角点
 
             // Rows spanned by the tank (upper and lower), taken from Y. They are used as row
             // indexes for left and right moves.
-            int map_tankIndexX2 = (int)((tank.Y + 17.65 + 16) / (double)48);
-            int map_tankIndexY2 = (int)((tank.Y + 17.65 + 32) / (double)48);
+            int map_tankIndexX2 = (int)((tank.Y + 17.65 + 16) / 48);
+            int map_tankIndexY2 = (int)((tank.Y + 17.65 + 32) / 48);
 
             // Row just above (X3) and just below (Y3) the tank, pushed out by lastcenter. Example:
             // Y = 50 gives X3 = (50+17.65-20)/48 = 0.99, which is row 0.
-            int map_tankIndexX3 = (int)((tank.Y + 17.65 - lastcenter) / (double)48);
-            int map_tankIndexY3 = (int)((tank.Y + 17.65 + 48 + lastcenter) / (double)48);
+            int map_tankIndexX3 = (int)((tank.Y + 17.65 - lastcenter) / 48);
+            int map_tankIndexY3 = (int)((tank.Y + 17.65 + 48 + lastcenter) / 48);
 
             // Column just left (X4) and just right (Y4) of the tank, pushed out by lastcenter.
-            int map_tankIndexX4 = (int)((tank.X + 17.65 - lastcenter - 176) / (double)48);
-            int map_tankIndexY4 = (int)((tank.X + 17.65 + lastcenter - 176 + 48) / (double)48);
+            int map_tankIndexX4 = (int)((tank.X + 17.65 - lastcenter - 176) / 48);
+            int map_tankIndexY4 = (int)((tank.X + 17.65 + lastcenter - 176 + 48) / 48);
             
             #region 上方向的处理
             //假如前方向是向上，则用X3计算
@@ -121,15 +121,15 @@ namespace tankTest.pengzhuan
                 {
                     // Same cell as this tank's probe, offset one cell further along the direction
                     // of travel.
-                    if (map_tankIndexX3 - v == (int)((tank1.Y + 17.65 - lastcenter) / (double)48) &&
-                        (int)((tank1.X + 17.65 - lastcenter - 176)  / (double)48) == map_tankIndexX4)
+                    if (map_tankIndexX3 - v == (int)((tank1.Y + 17.65 - lastcenter) / 48) &&
+                        (int)((tank1.X + 17.65 - lastcenter - 176)  / 48) == map_tankIndexX4)
                     {
                         whetherMove = false;
                     }
                     // The moving tank is in this list too, but it cannot match itself because of
                     // the offset v.
-                    if (map_tankIndexX3 - v == (int)((User.user.chuzhan.Y + 17.65 - lastcenter) / (double)48) &&
-                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / (double)48) == map_tankIndexX4)
+                    if (map_tankIndexX3 - v == (int)((User.user.chuzhan.Y + 17.65 - lastcenter) / 48) &&
+                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
                     {
                         whetherMove = false;
                     }
@@ -137,13 +137,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为下
                 else if (fangxiang == Direction.Down)
                 {
-                    if (map_tankIndexY3 + v == (int)((tank1.Y + 17.65 + 48 + lastcenter) / (double)48) &&
-                        (int)((tank1.X + 17.65 - lastcenter - 176) / (double)48) == map_tankIndexX4)
+                    if (map_tankIndexY3 + v == (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) &&
+                        (int)((tank1.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexY3 + v == (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / (double)48) &&
-                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / (double)48) == map_tankIndexX4)
+                    if (map_tankIndexY3 + v == (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) &&
+                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
                     {
                         whetherMove = false;
                     }
@@ -151,13 +151,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为左
                 else if (fangxiang == Direction.Left)
                 {
-                    if (map_tankIndexX4 - v == (int)((tank1.X + 17.65 - lastcenter - 176) / (double)48) &&
-                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / (double)48) == map_tankIndexY3)
+                    if (map_tankIndexX4 - v == (int)((tank1.X + 17.65 - lastcenter - 176) / 48) &&
+                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexX4 - v == (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / (double)48) &&
-                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / (double)48) == map_tankIndexY3)
+                    if (map_tankIndexX4 - v == (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) &&
+                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
                     {
                         whetherMove = false;
                     }
@@ -165,13 +165,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为右
                 else if (fangxiang == Direction.Right)
                 {
-                    if (map_tankIndexY4 + v == (int)((tank1.X + 17.65 + lastcenter - 176 + 48) / (double)48) &&
-                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / (double)48) == map_tankIndexY3 )
+                    if (map_tankIndexY4 + v == (int)((tank1.X + 17.65 + lastcenter - 176 + 48) / 48) &&
+                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3 )
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexY4 + v == (int)((User.user.chuzhan.X + 17.65 + lastcenter - 176 + 48) / (double)48) &&
-                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / (double)48) == map_tankIndexY3)
+                    if (map_tankIndexY4 + v == (int)((User.user.chuzhan.X + 17.65 + lastcenter - 176 + 48) / 48) &&
+                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
                     {
                         whetherMove = false;
                     }
@@ -210,13 +210,13 @@ namespace tankTest.pengzhuan
         {
             #region 子弹碰撞地图检测
             //根据横坐标获得在第几列 对应地图的X横坐标
-            int mapIndexX = (int)((f.ShellP.X - 178.55) / (double)48);
+            int mapIndexX = (int)((f.ShellP.X - 178.55) / 48);
             //根据纵坐标获得在第几行 对应地图的Y纵坐标
             int mapIndexY = (int)(f.ShellP.Y / 48f);
             // Bounds checks use the untruncated values, for the same reason as in jiance. A shell
             // outside rows 0–9 or columns 0–12 goes to the else branch, which explodes and removes
             // it.
-            if (mapIndexY <= 9 && f.ShellP.Y / 48f >= 0 && (f.ShellP.X - 178.55) / (double)48 >= 0 && mapIndexX <= 12)
+            if (mapIndexY <= 9 && f.ShellP.Y / 48f >= 0 && (f.ShellP.X - 178.55) / 48 >= 0 && mapIndexX <= 12)
             {
                 // An empty tile lets the shell pass with no effect.
                 if (map.map[mapIndexY, mapIndexX] == 0)

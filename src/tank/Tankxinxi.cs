@@ -214,8 +214,6 @@ namespace tankTest.tank
                     chuanzhanjiazai(User.user.chuzhan);
 
 
-                    Tank ts = new Tank();
-
                     foreach (Tank tank in jtankxinxi())
                     {
                         if(User.user.chuzhan.tankName == tank.tankName)

@@ -289,9 +289,8 @@ namespace tankTest.tank
         public Fire Jdz()
         {
             Fire fire = null;
-            int gj=0;
             // This always fires shell type "41", whatever shellName is.
-            gj = jiazaifure.pdxinxi["41"].Aggressivity +  User.dqzdsx.gongji;
+            int gj = jiazaifure.pdxinxi["41"].Aggressivity +  User.dqzdsx.gongji;
             switch (dr)
             {
                 case Direction.Up:
