@@ -28,7 +28,7 @@ namespace tankTest.State
         /// startnum cycles 2 to 5 to pick the start button frame, moving on one frame each time
         /// more than 60 time units have built up.
         /// </summary>
-        private int startnum = 2,startLastTime=0,startMaillTime=60;
+        private int startnum = 2,startLastTime=0,startIntervalTime=60;
         List<unstabletextNode> textNodes = new List<unstabletextNode>();
         /// <summary>
         /// River and fountain frames share one timer, so the two always advance together.
@@ -110,7 +110,7 @@ namespace tankTest.State
             TouchCollection touch = TouchPanel.GetState();
             //开始按钮动态化
             startLastTime +=GameMain.Gametime;
-            if (startLastTime > startMaillTime)
+            if (startLastTime > startIntervalTime)
             {
                 if (startnum < 5)
                 {

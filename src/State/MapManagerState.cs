@@ -71,9 +71,9 @@ namespace tankTest.State
         /// The stage name is kept in a static field because the static LoadMap paths and the map
         /// keys are built from it.
         /// </summary>
-        public MapManagerState(string fubenNnme)
+        public MapManagerState(string fubenName)
         {
-            fubenming = fubenNnme;
+            fubenming = fubenName;
         }
 
         #region Load

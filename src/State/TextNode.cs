@@ -8,9 +8,9 @@ namespace tankTest.State
 		//文本变量
 		private string showtext;
 		//文本坐标
-		private Microsoft.Xna.Framework.Vector2 Positon;
+		private Microsoft.Xna.Framework.Vector2 position;
 
         public string Showtext { get => showtext; set => showtext = value; }
-        public Microsoft.Xna.Framework.Vector2 Positon1 { get => Positon; set => Positon = value; }
+        public Microsoft.Xna.Framework.Vector2 Position { get => position; set => position = value; }
     }
 }

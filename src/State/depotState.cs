@@ -78,9 +78,9 @@ namespace tankTest.State
          /// </summary>
          bool drag = false;
 
-         bool changTank = true;
+         bool changeTank = true;
 
-         int lenght;
+         int length;
 
          Texture2D dangqianTank;
 
@@ -133,17 +133,17 @@ namespace tankTest.State
                 if (touchlocation.State == TouchLocationState.Pressed)
                 {
                     drag = true;
-                    changTank = true;
+                    changeTank = true;
                     // Offset from finger to current tank, kept so the tank does not jump under the
                     // finger; e.g. tank at 300, press at 420 gives -120.
-                    lenght = (int)tanks.nowTankP.X - (int)touchlocation.Position.X;
+                    length = (int)tanks.nowTankP.X - (int)touchlocation.Position.X;
                     Tposition =(int)touchlocation.Position.X;
                 }
                 if (touchlocation.State == TouchLocationState.Moved)
                 {
-                    // changTank goes false after one switch, so a single drag can advance at most
+                    // changeTank goes false after one switch, so a single drag can advance at most
                     // one tank until the next press.
-                    if (drag&&changTank)
+                    if (drag&&changeTank)
                     {
                         float Tjuli = 0;
                         if(Tposition>(int)touchlocation.Position.X)
@@ -165,9 +165,9 @@ namespace tankTest.State
                             Tposition = (int)touchlocation.Position.X;
                         }
                         // Neighbours sit 300 px either side of the current tank.
-                        tanks.nowTankP.X = touchlocation.Position.X+lenght;
-                        tanks.nextTankP.X = touchlocation.Position.X + lenght + 300;
-                        tanks.upTankP.X = touchlocation.Position.X + lenght - 300;
+                        tanks.nowTankP.X = touchlocation.Position.X+length;
+                        tanks.nextTankP.X = touchlocation.Position.X + length + 300;
+                        tanks.upTankP.X = touchlocation.Position.X + length - 300;
 
                         // The right tank reaching the 350,100 centre box means a swipe to the next
                         // tank.
@@ -181,7 +181,7 @@ namespace tankTest.State
                                 nowTankNum--;
                             }
                            
-                            changTank = false;
+                            changeTank = false;
                             initial();
                             initialD();
                         }
@@ -192,7 +192,7 @@ namespace tankTest.State
                             {
                                 nowTankNum++;
                             }
-                            changTank = false;
+                            changeTank = false;
                             initial();
                             initialD();
 

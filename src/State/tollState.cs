@@ -17,7 +17,7 @@ namespace tankTest.State
         //模式按钮
         functionButtonNode backNode;
         //back状态切换时间间隔
-        int backMaillTime = 60;
+        int backIntervalTime = 60;
         int backLastTime = 0;
         int backnum = 1;
         List<functionButtonNode> nodes = new List<functionButtonNode>();
@@ -164,7 +164,7 @@ namespace tankTest.State
             backLastTime += GameMain.Gametime;
             // Frames change every 60 units of GameMain.Gametime. backnum cycles 1, 2, 3, 4 and
             // back to 1, which matches the files back1 to back4.
-            if (backLastTime > backMaillTime)
+            if (backLastTime > backIntervalTime)
             {
                 if (backnum < 4)
                 {

@@ -47,20 +47,20 @@ namespace tankTest.User
             {
                 
                 XDocument xml, xmldk;
-                using (IsolatedStorageFile stork = IsolatedStorageFile.GetUserStoreForApplication())
+                using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
                 {
                     // Only the profile file is checked; the owned-tank file is assumed present
                     // with it.
-                    if (stork.FileExists("用户信息\\用户信息.xml" ))
+                    if (store.FileExists("用户信息\\用户信息.xml" ))
                     {
                        
-                        IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream("用户信息\\用户信息.xml", System.IO.FileMode.Open, stork);
+                        IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream("用户信息\\用户信息.xml", System.IO.FileMode.Open, store);
                         StreamReader sr = new StreamReader(fileStream);
                         xml = XDocument.Parse(sr.ReadToEnd());
                         sr.Dispose();
                         fileStream.Dispose();
                         
-                        IsolatedStorageFileStream fileStreamtk = new IsolatedStorageFileStream("用户信息\\当前所拥有的坦克.xml" , System.IO.FileMode.Open, stork);
+                        IsolatedStorageFileStream fileStreamtk = new IsolatedStorageFileStream("用户信息\\当前所拥有的坦克.xml" , System.IO.FileMode.Open, store);
                         StreamReader srt = new StreamReader(fileStreamtk);
                         xmldk = XDocument.Parse(srt.ReadToEnd());
                         srt.Dispose();
@@ -137,7 +137,7 @@ namespace tankTest.User
 
       public static void baocun()
       {
-          using (IsolatedStorageFile stork = IsolatedStorageFile.GetUserStoreForApplication())
+          using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
           {
               // Trailing commas after level, tank and coins are what jzyh splits on.
               XDocument Densave = XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>\r\n                                           <用户信息>\r\n                                               <等级>" + dengji.ToString()
@@ -150,13 +150,13 @@ namespace tankTest.User
               a +="</拥有的坦克>";
               XDocument Densavetk = XDocument.Parse(a);
 
-              if (!stork.DirectoryExists("用户信息"))
+              if (!store.DirectoryExists("用户信息"))
               {
-                  stork.CreateDirectory("用户信息");
+                  store.CreateDirectory("用户信息");
               }
 
               // FileMode.Create truncates the old save before writing.
-              using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream("用户信息\\用户信息.xml", System.IO.FileMode.Create,  stork))
+              using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream("用户信息\\用户信息.xml", System.IO.FileMode.Create,  store))
               {
                   StreamWriter sw = new StreamWriter(fileStream);
                   Densave.Save(sw);
@@ -164,7 +164,7 @@ namespace tankTest.User
                   fileStream.Dispose();
               }
 
-              using (IsolatedStorageFileStream fileStreamtk = new IsolatedStorageFileStream("用户信息\\当前所拥有的坦克.xml", System.IO.FileMode.Create, stork))
+              using (IsolatedStorageFileStream fileStreamtk = new IsolatedStorageFileStream("用户信息\\当前所拥有的坦克.xml", System.IO.FileMode.Create, store))
               {
                   StreamWriter swtk = new StreamWriter(fileStreamtk);
                   Densavetk.Save(swtk);

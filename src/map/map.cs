@@ -28,10 +28,10 @@ namespace tankTest.map
 
         }
 
-        public Map(Texture2D texture2dSurface, Dictionary<int, MapElement> mapElemen7, int[,] map)
+        public Map(Texture2D texture2dSurface, Dictionary<int, MapElement> mapElement, int[,] map)
         {
             this.texture2dSurface = texture2dSurface;
-            Map.mapElement = mapElemen7;
+            Map.mapElement = mapElement;
             this.map = map;
         }
 
