@@ -23,28 +23,28 @@ namespace tankTest.pengzhuan
             // wall, not on its tile.
             int lastcenter = 20;    //碰撞半径
             
-            // Despite the X1/Y1 names, these are the two columns the tank spans (left and right),
-            // taken from X. They are used as column indexes for up and down moves. Example: X =
-            // 200 gives (200-176+33.65)/48 = 1.2, which is column 1.
-            int map_tankIndexX1 = (int)((tank.X - 176 + 33.65) / 48); //通过上述计算获得坦克中心点能碰撞的地图索引的左上角点
-            int map_tankIndexY1 = (int)((tank.X - 176 + 33.65 + 16) / 48); //右下角点
+            // The two columns the tank spans (left and right), taken from X. They are used as
+            // column indexes for up and down moves. Example: X = 200 gives (200-176+33.65)/48 =
+            // 1.2, which is column 1.
+            int map_tankIndexLeftColumn = (int)((tank.X - 176 + 33.65) / 48); //通过上述计算获得坦克中心点能碰撞的地图索引的左上角点
+            int map_tankIndexRightColumn = (int)((tank.X - 176 + 33.65 + 16) / 48); //右下角点
 
             // Rows spanned by the tank (upper and lower), taken from Y. They are used as row
             // indexes for left and right moves.
-            int map_tankIndexX2 = (int)((tank.Y + 17.65 + 16) / 48);
-            int map_tankIndexY2 = (int)((tank.Y + 17.65 + 32) / 48);
+            int map_tankIndexTopRow = (int)((tank.Y + 17.65 + 16) / 48);
+            int map_tankIndexBottomRow = (int)((tank.Y + 17.65 + 32) / 48);
 
-            // Row just above (X3) and just below (Y3) the tank, pushed out by lastcenter. Example:
-            // Y = 50 gives X3 = (50+17.65-20)/48 = 0.99, which is row 0.
-            int map_tankIndexX3 = (int)((tank.Y + 17.65 - lastcenter) / 48);
-            int map_tankIndexY3 = (int)((tank.Y + 17.65 + 48 + lastcenter) / 48);
+            // Row just above and just below the tank, pushed out by lastcenter. Example: Y = 50
+            // gives (50+17.65-20)/48 = 0.99 above, which is row 0.
+            int map_tankIndexRowAbove = (int)((tank.Y + 17.65 - lastcenter) / 48);
+            int map_tankIndexRowBelow = (int)((tank.Y + 17.65 + 48 + lastcenter) / 48);
 
-            // Column just left (X4) and just right (Y4) of the tank, pushed out by lastcenter.
-            int map_tankIndexX4 = (int)((tank.X + 17.65 - lastcenter - 176) / 48);
-            int map_tankIndexY4 = (int)((tank.X + 17.65 + lastcenter - 176 + 48) / 48);
+            // Column just left and just right of the tank, pushed out by lastcenter.
+            int map_tankIndexColumnToLeft = (int)((tank.X + 17.65 - lastcenter - 176) / 48);
+            int map_tankIndexColumnToRight = (int)((tank.X + 17.65 + lastcenter - 176 + 48) / 48);
             
             #region 上方向的处理
-            //假如前方向是向上，则用X3计算
+            //假如前方向是向上，则用map_tankIndexRowAbove计算
             if (fangxiang == Direction.Up)
             {
                 // Test the raw value, not the index. The int cast truncates toward zero, so -0.5
@@ -53,7 +53,7 @@ namespace tankTest.pengzhuan
                 {
                     // Both front corners must be clear, so the tank cannot clip a wall that covers
                     // only half its width.
-                    if (dmap.map[map_tankIndexX3, map_tankIndexX1] == 0 && dmap.map[map_tankIndexX3, map_tankIndexY1] == 0)
+                    if (dmap.map[map_tankIndexRowAbove, map_tankIndexLeftColumn] == 0 && dmap.map[map_tankIndexRowAbove, map_tankIndexRightColumn] == 0)
                     {
                         whetherMove = true;
                     }
@@ -62,13 +62,13 @@ namespace tankTest.pengzhuan
             #endregion
 
             #region 下方向的处理
-            //假如前方向时向下，则用Y3计算
+            //假如前方向时向下，则用map_tankIndexRowBelow计算
             if (fangxiang == Direction.Down)
             {
                 // Row 9 is the last row checked here, which keeps the index inside the map's rows.
-                if (map_tankIndexY3 <= 9)
+                if (map_tankIndexRowBelow <= 9)
                 {
-                    if (dmap.map[map_tankIndexY3, map_tankIndexX1] == 0 && dmap.map[map_tankIndexY3, map_tankIndexY1] == 0)
+                    if (dmap.map[map_tankIndexRowBelow, map_tankIndexLeftColumn] == 0 && dmap.map[map_tankIndexRowBelow, map_tankIndexRightColumn] == 0)
                     {
                         whetherMove = true;
                     }
@@ -77,14 +77,14 @@ namespace tankTest.pengzhuan
             #endregion
 
             #region 左方向的处理
-            //假如前方向是向左，则用X4计算
+            //假如前方向是向左，则用map_tankIndexColumnToLeft计算
             if (fangxiang == Direction.Left)
             {
                 // As for Up, compare before truncation so that a slightly negative column is not
                 // read as column 0.
                 if (tank.X + 17.65 - lastcenter - 176 >= 0)
                 {
-                    if (dmap.map[map_tankIndexX2, map_tankIndexX4] == 0 && dmap.map[map_tankIndexY2, map_tankIndexX4] == 0)
+                    if (dmap.map[map_tankIndexTopRow, map_tankIndexColumnToLeft] == 0 && dmap.map[map_tankIndexBottomRow, map_tankIndexColumnToLeft] == 0)
                     {
                         whetherMove = true;
                     }
@@ -94,14 +94,14 @@ namespace tankTest.pengzhuan
             #endregion
 
             #region 右方向的处理
-            //假如前方向是向右，则用Y4计算
+            //假如前方向是向右，则用map_tankIndexColumnToRight计算
             if (fangxiang == Direction.Right)
             {
                 // Column 12 is the last column checked here, which keeps the index inside the
                 // map's columns.
-                if (map_tankIndexY4 <= 12)
+                if (map_tankIndexColumnToRight <= 12)
                 {
-                    if (dmap.map[map_tankIndexX2, map_tankIndexY4] == 0 && dmap.map[map_tankIndexY2, map_tankIndexY4] == 0)
+                    if (dmap.map[map_tankIndexTopRow, map_tankIndexColumnToRight] == 0 && dmap.map[map_tankIndexBottomRow, map_tankIndexColumnToRight] == 0)
                     {
                         whetherMove = true;
                     }
@@ -121,15 +121,15 @@ namespace tankTest.pengzhuan
                 {
                     // Same cell as this tank's probe, offset one cell further along the direction
                     // of travel.
-                    if (map_tankIndexX3 - v == (int)((tank1.Y + 17.65 - lastcenter) / 48) &&
-                        (int)((tank1.X + 17.65 - lastcenter - 176)  / 48) == map_tankIndexX4)
+                    if (map_tankIndexRowAbove - v == (int)((tank1.Y + 17.65 - lastcenter) / 48) &&
+                        (int)((tank1.X + 17.65 - lastcenter - 176)  / 48) == map_tankIndexColumnToLeft)
                     {
                         whetherMove = false;
                     }
                     // The moving tank is in this list too, but it cannot match itself because of
                     // the offset v.
-                    if (map_tankIndexX3 - v == (int)((User.user.chuzhan.Y + 17.65 - lastcenter) / 48) &&
-                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
+                    if (map_tankIndexRowAbove - v == (int)((User.user.chuzhan.Y + 17.65 - lastcenter) / 48) &&
+                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexColumnToLeft)
                     {
                         whetherMove = false;
                     }
@@ -137,13 +137,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为下
                 else if (fangxiang == Direction.Down)
                 {
-                    if (map_tankIndexY3 + v == (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) &&
-                        (int)((tank1.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
+                    if (map_tankIndexRowBelow + v == (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) &&
+                        (int)((tank1.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexColumnToLeft)
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexY3 + v == (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) &&
-                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexX4)
+                    if (map_tankIndexRowBelow + v == (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) &&
+                        (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) == map_tankIndexColumnToLeft)
                     {
                         whetherMove = false;
                     }
@@ -151,13 +151,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为左
                 else if (fangxiang == Direction.Left)
                 {
-                    if (map_tankIndexX4 - v == (int)((tank1.X + 17.65 - lastcenter - 176) / 48) &&
-                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
+                    if (map_tankIndexColumnToLeft - v == (int)((tank1.X + 17.65 - lastcenter - 176) / 48) &&
+                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexRowBelow)
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexX4 - v == (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) &&
-                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
+                    if (map_tankIndexColumnToLeft - v == (int)((User.user.chuzhan.X + 17.65 - lastcenter - 176) / 48) &&
+                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexRowBelow)
                     {
                         whetherMove = false;
                     }
@@ -165,13 +165,13 @@ namespace tankTest.pengzhuan
                 //如果此时前方向为右
                 else if (fangxiang == Direction.Right)
                 {
-                    if (map_tankIndexY4 + v == (int)((tank1.X + 17.65 + lastcenter - 176 + 48) / 48) &&
-                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3 )
+                    if (map_tankIndexColumnToRight + v == (int)((tank1.X + 17.65 + lastcenter - 176 + 48) / 48) &&
+                        (int)((tank1.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexRowBelow )
                     {
                         whetherMove = false;
                     }
-                    if (map_tankIndexY4 + v == (int)((User.user.chuzhan.X + 17.65 + lastcenter - 176 + 48) / 48) &&
-                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexY3)
+                    if (map_tankIndexColumnToRight + v == (int)((User.user.chuzhan.X + 17.65 + lastcenter - 176 + 48) / 48) &&
+                        (int)((User.user.chuzhan.Y + 17.65 + 48 + lastcenter) / 48) == map_tankIndexRowBelow)
                     {
                         whetherMove = false;
                     }
