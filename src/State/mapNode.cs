@@ -12,30 +12,30 @@ using tankTest;
 namespace tankTest.State
 {
     /// <summary>
-    /// A function button with a blockade flag that picks one of its two textures when drawn.
+    /// A function button with an open flag that picks one of its two textures when drawn.
     /// </summary>
     class MapNode:functionButtonNode
     {
-        public bool isblockade;
+        public bool isopen;
 
-        public bool Isblockade
+        public bool Isopen
         {
-            get { return isblockade; }
-            set { isblockade = value; }
+            get { return isopen; }
+            set { isopen = value; }
         }
 
-        public MapNode( ContentManager content, Texture2D texB, Texture2D texC, Vector2 position, float angle, Rectangle rect, string function, bool blockade)
+        public MapNode( ContentManager content, Texture2D texB, Texture2D texC, Vector2 position, float angle, Rectangle rect, string function, bool open)
             :base(content,texB,texC,position,angle,rect,function)
         {
-            isblockade = blockade;
+            isopen = open;
         }
         /// <summary>
-        /// A blockaded node draws the click texture and an open node the begin texture, both at
+        /// An open node draws the click texture and a locked node the begin texture, both at
         /// scale 1 with no rotation.
         /// </summary>
         public void Draw()
         {
-            if (isblockade)
+            if (isopen)
                GameMain.spriteBatch.Draw(TextureClick , Position, null, Color.White, 0f, Vector2.Zero,
                    1, SpriteEffects.None, 0f);
             else

@@ -64,94 +64,94 @@ namespace tankTest.State
             Texture2D unblock = GameMain.content.Load<Texture2D>("jidi\\toll\\unblock");
             //基地1-9
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(145, 240), 0, new Rectangle(160, 250, 60, 60), "one",GetBlockade(1, User.user.dengji)));
+                new Vector2(145, 240), 0, new Rectangle(160, 250, 60, 60), "one",IsOpen(1, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(400, 300), 0, new Rectangle(410, 310, 60, 60), "two",GetBlockade(2, User.user.dengji)));
+                new Vector2(400, 300), 0, new Rectangle(410, 310, 60, 60), "two",IsOpen(2, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(300, 240), 0, new Rectangle(310, 250, 60, 60), "three",GetBlockade(3, User.user.dengji)));
+                new Vector2(300, 240), 0, new Rectangle(310, 250, 60, 60), "three",IsOpen(3, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(200, 150), 0, new Rectangle(210, 160, 60, 60), "Four",GetBlockade(4, User.user.dengji)));
+                new Vector2(200, 150), 0, new Rectangle(210, 160, 60, 60), "Four",IsOpen(4, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(700, 270), 0, new Rectangle(710, 280, 60, 60), "five",GetBlockade(5, User.user.dengji)));
+                new Vector2(700, 270), 0, new Rectangle(710, 280, 60, 60), "five",IsOpen(5, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(420, 100), 0, new Rectangle(430, 110, 60, 60), "six", GetBlockade(6, User.user.dengji)));
+                new Vector2(420, 100), 0, new Rectangle(430, 110, 60, 60), "six", IsOpen(6, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(600, 300), 0, new Rectangle(610, 310, 60, 60), "seven", GetBlockade(7, User.user.dengji)));
+                new Vector2(600, 300), 0, new Rectangle(610, 310, 60, 60), "seven", IsOpen(7, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(150, 60), 0, new Rectangle(160, 70, 60, 60), "eight", GetBlockade(8, User.user.dengji)));
+                new Vector2(150, 60), 0, new Rectangle(160, 70, 60, 60), "eight", IsOpen(8, User.user.dengji)));
             nodes.Add(new MapNode(GameMain.content, blockade, unblock,
-                new Vector2(600, 100), 0, new Rectangle(610, 110, 60, 60), "nine", GetBlockade(9, User.user.dengji)));
+                new Vector2(600, 100), 0, new Rectangle(610, 110, 60, 60), "nine", IsOpen(9, User.user.dengji)));
             //音乐
             beijing2 = GameMain.content.Load<Song>("yinxiao\\xuanzefuben");
         }
 
         /// <summary>
-        /// Despite its name, this returns true when level LV unlocks stage num. The required levels
-        /// are 1, 2, 3, 5, 7, 10, 13, 16 and 20. Any other num returns false.
+        /// Returns true when level LV opens stage num. The required levels are 1, 2, 3, 5, 7, 10,
+        /// 13, 16 and 20. Any other num returns false.
         /// </summary>
-        private bool GetBlockade(int num,int LV)
+        private bool IsOpen(int num,int LV)
         {
-            bool isblockade = false;
+            bool isopen = false;
             switch (num)
             {
                 case 1:
                     if (LV >= 1)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 2:
                     if (LV >= 2)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 3:
                     if (LV >= 3)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 4:
                     if (LV >= 5)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 5:
                     if (LV >= 7)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 6:
                     if (LV >= 10)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 7:
                     if (LV >= 13)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 8:
                     if (LV >= 16)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 case 9:
                     if (LV >= 20)
                     {
-                        isblockade = true;
+                        isopen = true;
                     }
                     break;
                 default:
                     break;
             }
-            return isblockade;
+            return isopen;
         }
 
         public void OnUpdate()
@@ -212,55 +212,55 @@ namespace tankTest.State
                                 {
                                     case "one":
                                         // Locked stages ignore the press.
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("liexi"));
                                         }
                                         break;
                                     case "two":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("mori"));
                                         }
                                         break;
                                     case "three":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("mengyan"));
                                         }
                                         break;
                                     case "Four":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("yiwang"));
                                         }
                                         break;
                                     case "five":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("qianye"));
                                         }
                                         break;
                                     case "six":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("lunhui"));
                                         }
                                         break;
                                     case "seven":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("tingyu"));
                                         }
                                         break;
                                     case "eight":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("zilin"));
                                         }
                                         break;
                                     case "nine":
-                                        if (((MapNode)fbn).isblockade == true)
+                                        if (((MapNode)fbn).isopen == true)
                                         {
                                             StateManager.ChangeState(new MapManagerState("zilunqianyu"));
                                         }

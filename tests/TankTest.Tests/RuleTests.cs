@@ -102,7 +102,7 @@ namespace TankTest.Tests
         public void EachStageOpensAtItsLevel()
         {
             int[] need = { 1, 2, 3, 5, 7, 10, 13, 16, 20 };
-            MethodInfo gate = typeof(tollState).GetMethod("GetBlockade", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo gate = typeof(tollState).GetMethod("IsOpen", BindingFlags.NonPublic | BindingFlags.Instance);
             tollState toll = new tollState();
             for (int i = 0; i < need.Length; i++)
             {
