@@ -214,7 +214,7 @@ namespace tankTest.State
                 node.Draw();
             }
            
-            GameMain.spriteBatch.Draw(startNode.showTexture, new   Vector2(700,380), Color.White);
+            GameMain.spriteBatch.Draw(startNode.showTexture, startNode.Position, Color.White);
             GameMain.spriteBatch.Draw(river[riverNum], new   Vector2(500, 80), null, Color.White, 0f, Vector2.Zero,
                     0.95f, SpriteEffects.None, 1f);
             GameMain.spriteBatch.Draw(fountain[fountainNum], new Vector2(290, 305), null, Color.White, 0f, Vector2.Zero,

@@ -292,7 +292,7 @@ namespace tankTest.State
         public void OnDraw()
         {
             GameMain.spriteBatch.Draw(backTexture, Vector2.Zero, null, Color.White);
-            GameMain.spriteBatch.Draw(backNode.showTexture, new Vector2(-10, 380), Color.White);
+            GameMain.spriteBatch.Draw(backNode.showTexture, backNode.Position, Color.White);
             // Every entry in nodes is a MapNode, so this cast holds.
             foreach (MapNode fbn in nodes)
             {
