@@ -382,7 +382,7 @@ namespace tankTest.State
 
             GameMain.spriteBatch.Draw(mytank, new Vector2(user.chuzhan.X + 10, user.chuzhan.Y + 10), null, Color.Wheat, 0f, Vector2.Zero, .5f, SpriteEffects.None, 1f);
             ArtificialIntelligence.dDraw();
-            fuwenstate.Drwfw();
+            fuwenstate.Drawfw();
             jiazaifure.Drawpd();
             hpmp.Draw();
             GameMain.spriteBatch.Draw(nowfubenShow, new Vector2(10, 250), null, Color.White, 0, Vector2.Zero, 2f, SpriteEffects.None, 0);

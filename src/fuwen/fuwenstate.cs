@@ -77,7 +77,7 @@ namespace tankTest.fuwen
         /// 画符文函数
         /// </summary>
         /// 
-        public static void Drwfw()
+        public static void Drawfw()
         {
             foreach (State.paper p in dfw)
             {

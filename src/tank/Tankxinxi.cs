@@ -265,10 +265,10 @@ namespace tankTest.tank
             float y = 174.35f;
             // A new Random for each call is seeded from the clock, so calls close in time often
             // get the same number.
-            Random ranconde = new Random();
+            Random random = new Random();
             // Next(1,3) gives 1 or 2. Adding i (0 to 3) gives 1 to 5, so each of the four tanks
             // picks one of two spawn points next to each other.
-            int number = ranconde.Next(1,3);
+            int number = random.Next(1,3);
 
             number = number + i;
            
